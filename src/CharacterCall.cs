@@ -104,6 +104,7 @@ public class CharacterCall : MonoBehaviour {
         if (!Go)
         {
             Go = true;
+            StartFiring = true;
         }
         else
         {

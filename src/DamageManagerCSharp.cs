@@ -19,14 +19,14 @@ public class DamageManagerCSharp : MonoBehaviour {
     /// Reached through SendMessage. It plays a random hit clip when any are set, and Dead runs once
     /// HP is at or below 0.
     /// </summary>
-    void ApplyDamage(float damage)
+    void ApplyDamage(DamagePackage damage)
     {
         //play  random hit sound
         if (hitsound.Length > 0)
         {
             AudioSource.PlayClipAtPoint(hitsound[Random.Range(0, hitsound.Length)], transform.position);
         }
-        HP -= damage;
+        HP -= damage.Damage;
         if (HP <= 0)
         {
             Dead();

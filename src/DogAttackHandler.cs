@@ -3,7 +3,7 @@ using UnityEngine;
 public class DogAttackHandler : MonoBehaviour {
 
     /// <summary>
-    /// Trigger on the attacking animal. It deals 100 damage to enemies and calls Destruction on a
+    /// Trigger on the attacking animal. It deals 100 damage to enemies and calls SplitCar on a
     /// collider whose parent is tagged Destroyable. Pedestrians die only while
     /// MoveBehaviour.pantherattack is true.
     /// </summary>
@@ -21,7 +21,7 @@ public class DogAttackHandler : MonoBehaviour {
         // Root objects have no parent, so the parent is checked for null before its tag is read.
         if(other.gameObject.transform.parent != null && other.gameObject.transform.parent.tag=="Destroyable")
         {
-            other.gameObject.transform.parent.SendMessage("Destruction");
+            other.gameObject.transform.parent.SendMessage("SplitCar");
 
         }
         if (other.gameObject.tag == "Pedestrians" && MoveBehaviour.pantherattack == true)

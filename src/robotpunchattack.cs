@@ -34,8 +34,8 @@ public class robotpunchattack : MonoBehaviour {
         if (other.gameObject.tag == "Destroyable" && once)
         {
             // This call requires a receiver, so Unity logs an error if the target has no
-            // Destruction method.
-            other.gameObject.SendMessage("Destruction");
+            // SplitCar method.
+            other.gameObject.SendMessage("SplitCar");
             once = false;
         }
         once = true;

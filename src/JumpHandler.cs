@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JumpHandler : MonoBehaviour {
+
+    public static bool JumpHappened;
+}

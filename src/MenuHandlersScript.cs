@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuHandlersScript : MonoBehaviour {
+
+    public static bool Next;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PunchHandler : MonoBehaviour {
+
+    public static bool PunchOccured;
+}
