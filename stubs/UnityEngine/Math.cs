@@ -36,8 +36,6 @@ namespace UnityEngine
             var t = Cross(u, v) * 2f;
             return v + t * q.w + Cross(u, t);
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
@@ -100,6 +98,5 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
     }
 }

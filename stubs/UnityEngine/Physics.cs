@@ -57,7 +57,7 @@ namespace UnityEngine
                 float t = along - (float)Math.Sqrt(r * r - miss);
                 if (t < 0f || t > best) continue;
                 best = t;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = c, point = origin + d * t };
             }
             return hitInfo.collider != null;
         }
