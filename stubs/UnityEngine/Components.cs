@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Host.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
+        public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         // Every point gives the ray along the camera's forward; the scripts ask only for the centre.

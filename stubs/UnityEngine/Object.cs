@@ -30,8 +30,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Host.objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            var found = Host.Live().Where(type.IsInstanceOfType).ToArray();
             var array = (Object[])Array.CreateInstance(type, found.Length);
             Array.Copy(found, array, found.Length);
             return array;
@@ -196,7 +195,7 @@ namespace UnityEngine
             rotation = Quaternion.Euler((float)pitch, (float)yaw, 0f);
         }
 
-        internal IEnumerable<Transform> Subtree() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Subtree()));
+        internal IEnumerable<Transform> Subtree() => new[] { this }.Concat(children.SelectMany(c => c.Subtree()));
 
         internal bool IsWithin(Transform other) => this == other || (_parent != null && _parent.IsWithin(other));
 

@@ -51,9 +51,9 @@ namespace UnityEngine
             foreach (var c in Host.Colliders())
             {
                 var toCentre = c.transform.position - origin;
-                float r = c.Radius, along = Vector3.Dot(toCentre, d);
-                float miss = toCentre.magnitude * toCentre.magnitude - along * along;
-                if (toCentre.magnitude <= r || miss > r * r) continue;
+                float r = c.Radius, along = Vector3.Dot(toCentre, d), distance2 = Vector3.Dot(toCentre, toCentre);
+                float miss = distance2 - along * along;
+                if (distance2 <= r * r || miss > r * r) continue;
                 float t = along - (float)Math.Sqrt(r * r - miss);
                 if (t < 0f || t > best) continue;
                 best = t;
