@@ -58,7 +58,7 @@ public class CharacterCall : MonoBehaviour {
                     {
                         if (Time.time > FireRate)
                         {
-                            FireRate = nextFire;
+                            FireRate = Time.time + nextFire;
                             Debug.DrawRay(Pistol.transform.GetChild(0).transform.position, Pistol.transform.GetChild(0).transform.forward, Color.green, 2000f);
                             if (hit.collider.CompareTag("Player"))
                             {
@@ -96,8 +96,8 @@ public class CharacterCall : MonoBehaviour {
         Pistol.transform.GetChild(1).gameObject.SetActive(false);
     }
     /// <summary>
-    /// The first call starts the chase. Any later call plays the death animation, adds 0.04 to the
-    /// wanted meter and destroys the object after 2 s.
+    /// The first call starts the chase. Any later call plays the death animation, ends the chase,
+    /// adds 0.04 to the wanted meter and destroys the object after 2 s.
     /// </summary>
     public void GoTrue()
     {
@@ -109,6 +109,8 @@ public class CharacterCall : MonoBehaviour {
         else
         {
             this.GetComponent<Animator>().Play("Death");
+            this.enabled = false;
+            agent.enabled = false;
             GameObject.FindGameObjectWithTag("HealthHandler").GetComponent<HealthStaminaHandler>().Stars.fillAmount += 0.04f;
             Destroy(this.gameObject, 2f);
         }

@@ -17,10 +17,11 @@ public class DamageManagerCSharp : MonoBehaviour {
 
     /// <summary>
     /// Reached through SendMessage. It plays a random hit clip when any are set, and Dead runs once
-    /// HP is at or below 0.
+    /// HP is at or below 0; hits after that, before the object is gone, do nothing.
     /// </summary>
     void ApplyDamage(DamagePackage damage)
     {
+        if (HP <= 0) return;
         //play  random hit sound
         if (hitsound.Length > 0)
         {

@@ -35,7 +35,7 @@ public class EnemyFiringScript : MonoBehaviour {
                     // toward the player.
                     if (!this.GetComponent<Animator>().GetBool("Die"))
                     {
-                        NextFire = FireRate;
+                        NextFire = Time.time + FireRate;
                         this.GetComponent<Animator>().SetBool("Fire", true);
                         this.GetComponent<Animator>().SetBool("Walk", false);
                         // Each shot removes 0.04 × deltaTime of health, for example 0.0008 at 50

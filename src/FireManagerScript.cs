@@ -156,10 +156,9 @@ public class FireManagerScript : MonoBehaviour
         NormalCam.SetActive(true);
         gameObject.GetComponent<bulletInstantiation>().enabled = false;
         StartShooting = false;
-        // rotation.x and rotation.z here are quaternion components, not Euler angles; yaw is
-        // forced to 90.
-        Player.transform.rotation = Quaternion.Euler(Player.transform.rotation.x, 90f, Player.transform.rotation.z);
-        NormalCam.transform.rotation = Quaternion.Euler(Player.transform.rotation.x, 90f, Player.transform.rotation.z);
+        // Pitch and roll are kept; yaw is forced to 90.
+        Player.transform.rotation = Quaternion.Euler(Player.transform.eulerAngles.x, 90f, Player.transform.eulerAngles.z);
+        NormalCam.transform.rotation = Quaternion.Euler(Player.transform.eulerAngles.x, 90f, Player.transform.eulerAngles.z);
 
     }
 }

@@ -25,13 +25,12 @@ public class GameMenuHandler : MonoBehaviour
         StaticClass.volume = volume.value;
         StaticClass.music = music.value;
 
-        // The environment source takes the lower of the two sliders; when they are equal neither
-        // branch runs and the volume stays as it was.
+        // The environment source takes the lower of the two sliders.
         if (StaticClass.music < StaticClass.volume)
         {
             env.GetComponent<AudioSource>().volume = StaticClass.music;
         }
-        else if (StaticClass.volume < StaticClass.music)
+        else
         {
             env.GetComponent<AudioSource>().volume = StaticClass.volume;
         }

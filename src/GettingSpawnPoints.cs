@@ -37,8 +37,8 @@ public class GettingSpawnPoints : MonoBehaviour
         transform.position = new Vector3(transform.position.x, transform.position.y + 0.05f, transform.position.z);
     }
     /// <summary>
-    /// Each call while DestructionStarted is true adds another repeating police spawner; these
-    /// repeaters are never cancelled, StopDestruction only clears the flag.
+    /// Each call while DestructionStarted is true adds another repeating police spawner;
+    /// StopDestruction clears the flag and cancels them.
     /// </summary>
     public void CheckDestruction()
     {
@@ -51,6 +51,7 @@ public class GettingSpawnPoints : MonoBehaviour
     void StopDestruction()
     {
         DestructionStarted = false;
+        CancelInvoke("SpawnPoliceCarsFunction");
     }
     void SpawnEnemyCarsFunction()
     {

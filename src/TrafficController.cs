@@ -11,6 +11,8 @@ public class TrafficController : MonoBehaviour
         if (other.tag == "Player" || other.tag == "traffic")
         {
             this.gameObject.transform.parent.GetComponent<SplineController>().Speed = 0;
+            // A restart still waiting from a car that left is dropped.
+            StopAllCoroutines();
         }
     }
 

@@ -108,7 +108,7 @@ public class bulletInstantiation : MonoBehaviour {
                 if (hit.collider.gameObject.tag != "Player")
                 {
                     GameObject newBall = Instantiate(bullet[FireManagerScript.currentGun], spawner.transform.position, spawner.transform.rotation);
-                    newBall.transform.LookAt(hit.point - spawner.transform.position);
+                    newBall.transform.LookAt(hit.point);
                     newBall.GetComponent<Rigidbody>().velocity = (hit.point - spawner.transform.position).normalized * 400;
                     Destroy(newBall, 3f);
 
@@ -116,6 +116,7 @@ public class bulletInstantiation : MonoBehaviour {
                     // meter by 0.04.
                     if (hit.collider.gameObject.tag == "Enemy")
                     {
+                        if (!once) Invoke("ResetOnce", 2f);
                         once = true;
 
                         DamagePackage damage;
@@ -130,6 +131,7 @@ public class bulletInstantiation : MonoBehaviour {
                     }
                     if (hit.collider.gameObject.tag == "Destroyable")
                     {
+                        if (!once) Invoke("ResetOnce", 2f);
                         once = true;
                         hit.collider.gameObject.SendMessage("SplitCar");
 

@@ -182,6 +182,10 @@ public class AttackTests : SceneTest
         Host.Step(1f);
         Assert.True(Burning(car));
         Assert.Equal(60f, enemy.HP);
+        enemy.transform.position = new Vector3(0f, 2f, 10f);
+        Host.Hold(KeyCode.F);
+        Host.Step(1.5f);
+        Assert.Equal(40f, enemy.HP);
     }
 
     [Fact]

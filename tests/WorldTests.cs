@@ -44,6 +44,9 @@ public class WorldTests : SceneTest
         Host.Step(2f);
         Assert.True(gunman.Pistol.activeSelf && gunman.GetComponent<Animator>().GetBool("GunFire"));
         Assert.True(bars.HealthBar.fillAmount < 0.5f);
+        var health = bars.HealthBar.fillAmount;
+        Host.Step(0.9f);
+        Assert.True(health - bars.HealthBar.fillAmount < 0.001f);
 
         gunman.InstantiateMuzleFlash();
         var flash = gunman.Pistol.transform.GetChild(1).gameObject;
@@ -58,7 +61,11 @@ public class WorldTests : SceneTest
         gunman.GoTrue();
         Assert.True(Playing(gunman.gameObject, "Death"));
         Assert.Equal(0.54f, bars.Stars.fillAmount, 2);
-        Host.Step(2f);
+        var at = gunman.transform.position;
+        Host.Step(0.5f);
+        Assert.True(Playing(gunman.gameObject, "Death"));
+        Assert.Equal(at, gunman.transform.position);
+        Host.Step(1.5f);
         Assert.False(gunman.gameObject);
     }
 
@@ -101,6 +108,9 @@ public class WorldTests : SceneTest
         Assert.True(script.Gun.GetComponent<AudioSource>().isPlaying);
         Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
         Assert.Equal(180f, enemy.transform.eulerAngles.y, 1);
+        var health = bars.HealthBar.fillAmount;
+        Host.Step(0.5f);
+        Assert.Equal(health, bars.HealthBar.fillAmount);
 
         animator.SetBool("Fire", false);
         animator.SetBool("Die", true);
@@ -217,6 +227,13 @@ public class WorldTests : SceneTest
         Assert.Equal(0f, bus.Speed);
         Host.Step(0.2f);
         Assert.Equal(5f, bus.Speed);
+        other.transform.position = new Vector3(50f, 0f, 0.5f);
+        Host.Step(0.02f);
+        other.transform.position = new Vector3(80f, 0f, 0f);
+        Host.Step(1f);
+        player.transform.position = new Vector3(50f, 0f, 0f);
+        Host.Step(1.5f);
+        Assert.Equal(0f, bus.Speed);
     }
 
     [Fact]

@@ -147,6 +147,10 @@ namespace UnityEngine
 
         // Runs to the first yield at once, as the engine does.
         public void StartCoroutine(IEnumerator routine) => Host.Resume(new Host.Timer { mb = this, routine = routine });
+
+        public void StopAllCoroutines() => Host.timers.RemoveAll(t => t.mb == this && t.routine != null);
+
+        public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.mb == this && t.method == methodName);
     }
 
     public class Transform : Component
