@@ -13,14 +13,14 @@ public class CharacterCall : MonoBehaviour {
     GameObject player;
     public GameObject Pistol;
     public GameObject HitParticles;
+    float fireRate;
     float nextFire;
-    float FireRate;
     bool hide;
     bool Go;
     bool StartFiring;
 	// Use this for initialization
 	void Start () {
-        nextFire = 1f;
+        fireRate = 1f;
         agent = this.GetComponent<NavMeshAgent>();
         player = GameObject.FindGameObjectWithTag("Player");
         Go = false;
@@ -56,9 +56,9 @@ public class CharacterCall : MonoBehaviour {
                     RaycastHit hit;
                     if (Physics.Raycast(Pistol.transform.GetChild(0).transform.position, Pistol.transform.GetChild(0).transform.forward, out hit, 2500f))
                     {
-                        if (Time.time > FireRate)
+                        if (Time.time > nextFire)
                         {
-                            FireRate = Time.time + nextFire;
+                            nextFire = Time.time + fireRate;
                             Debug.DrawRay(Pistol.transform.GetChild(0).transform.position, Pistol.transform.GetChild(0).transform.forward, Color.green, 2000f);
                             if (hit.collider.CompareTag("Player"))
                             {
