@@ -22,7 +22,7 @@ public class EnemyFiringScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        Player = GameObject.FindGameObjectWithTag("Player"); ;
+        Player = GameObject.FindGameObjectWithTag("Player");
         this.transform.LookAt(Player.transform);
         float playerDistance = Vector3.Distance(Player.transform.position, this.transform.position);
 
