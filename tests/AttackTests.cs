@@ -60,7 +60,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J13_gun_changer_cycles_punch_and_four_guns()
+    public void Gun_changer_cycles_punch_and_four_guns()
     {
         Weapons();
         var image = fire.GunChangerButton.GetComponent<Image>();
@@ -81,7 +81,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J14_aim_mode_switches_cameras_and_the_gun()
+    public void Aim_mode_switches_cameras_and_the_gun()
     {
         Weapons();
         fire.ShootStart();
@@ -94,7 +94,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J15_kick_plays_shows_Cube2_and_lasts_two_seconds()
+    public void Kick_plays_shows_Cube2_and_lasts_two_seconds()
     {
         Weapons();
         fire.Kick();
@@ -118,7 +118,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J16_F_key_fires_bullets_and_hurts_an_enemy_at_most_every_two_seconds()
+    public void F_key_fires_bullets_and_hurts_an_enemy_at_most_every_two_seconds()
     {
         Weapons();
         var enemy = Target("Enemy", new Vector3(0f, 2f, 20f));
@@ -159,7 +159,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J17_fire_button_hurts_each_shot_burns_cars_and_drains_exp()
+    public void Fire_button_hurts_each_shot_burns_cars_and_drains_exp()
     {
         Weapons();
         fire.GunChanger();
@@ -189,7 +189,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J19_robot_punch_knocks_out_an_enemy_and_burns_a_car()
+    public void Robot_punch_knocks_out_an_enemy_and_burns_a_car()
     {
         var fist = With<robotpunchattack>("Fist");
         fist.gameObject.AddComponent<SphereCollider>();
@@ -201,7 +201,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J20_panther_hurts_enemies_burns_cars_and_kills_pedestrians_while_attacking()
+    public void Panther_hurts_enemies_burns_cars_and_kills_pedestrians_while_attacking()
     {
         var panther = With<DogAttackHandler>("Panther");
         panther.gameObject.AddComponent<SphereCollider>().isTrigger = true;
@@ -224,7 +224,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J21_fireball_flies_forward_and_goes_on_an_enemy_or_after_six_seconds()
+    public void Fireball_flies_forward_and_goes_on_an_enemy_or_after_six_seconds()
     {
         Make("SpawnPoint", "FireballSpawnPoint").transform.eulerAngles = new Vector3(0f, 90f, 0f);
         var ball = Make("Fireball", active: false);
@@ -244,7 +244,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J22_a_split_car_burns_explodes_turns_black_and_goes()
+    public void A_split_car_burns_explodes_turns_black_and_goes()
     {
         var car = Car("Destroyable", default);
         car.ExploisionEffect = Make("Explosion", active: false);
@@ -262,7 +262,7 @@ public class AttackTests : SceneTest
     }
 
     [Fact]
-    public void J23_car_runs_over_a_pedestrian()
+    public void Car_runs_over_a_pedestrian()
     {
         With<TriggerPedestrians>("Car").gameObject.AddComponent<BoxCollider>();
         var walker = Target("Pedestrians", new Vector3(0f, 0f, 1f)).gameObject;

@@ -37,7 +37,7 @@ public class MenuTests : SceneTest
     static bool Locked(GameObject card) => card.transform.GetChild(0).gameObject.activeSelf;
 
     [Fact]
-    public void J1_picker_shows_owned_cards_cycles_and_picks()
+    public void Picker_shows_owned_cards_cycles_and_picks()
     {
         OpenPicker(750, 1);
         Assert.Equal("750", picker.coins.GetComponent<Text>().text);
@@ -78,7 +78,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J2_buying_a_character_spends_cash_and_unlocks_it()
+    public void Buying_a_character_spends_cash_and_unlocks_it()
     {
         OpenPicker(1600, 1);
         picker.OnBuy(1);
@@ -118,7 +118,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J3_menu_buttons_restart_time_and_ask_for_scenes()
+    public void Menu_buttons_restart_time_and_ask_for_scenes()
     {
         var menu = Menu();
         Time.timeScale = 0f;
@@ -155,7 +155,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J4_sound_sliders_set_the_levels_and_the_lower_one_plays()
+    public void Sound_sliders_set_the_levels_and_the_lower_one_plays()
     {
         var menu = Menu();
         menu.volume.value = 0.8f;
@@ -174,7 +174,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J5_chosen_character_puts_its_textures_on_robot_and_ball()
+    public void Chosen_character_puts_its_textures_on_robot_and_ball()
     {
         StaticClass.characterIndex = 2;
         var look = With<GameCharacterSelector>("Selector");
@@ -188,7 +188,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J6_panels_hide_themselves_after_their_delay()
+    public void Panels_hide_themselves_after_their_delay()
     {
         var guide = With<GuideControls>("Guide").gameObject;
         var text = With<hideHealthText>("HealthText").gameObject;
@@ -213,7 +213,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J7_crosshairs_are_drawn_at_the_screen_centre()
+    public void Crosshairs_are_drawn_at_the_screen_centre()
     {
         var cross = With<CrossHairScript>("Cross");
         cross.crosshair = new Texture2D(32, 32);
@@ -236,7 +236,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J8_preview_turns_three_degrees_a_frame()
+    public void Preview_turns_three_degrees_a_frame()
     {
         var preview = With<CharacterRotation>("Preview");
         Host.Step(0.2f);

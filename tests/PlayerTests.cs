@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : SceneTest
 {
     [Fact]
-    public void J9_bars_refill_stars_drain_and_an_empty_bar_ends_the_game()
+    public void Bars_refill_stars_drain_and_an_empty_bar_ends_the_game()
     {
         var bars = Bars();
         bars.HealthBar.fillAmount = 0.5f;
@@ -43,7 +43,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J10_reset_after_game_over_clears_the_city_and_the_flags()
+    public void Reset_after_game_over_clears_the_city_and_the_flags()
     {
         var bars = Bars();
         bars.CarCanvas = Make("CarCanvas", active: false);
@@ -77,7 +77,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J11_health_pickup_heals_hides_and_returns_after_a_minute()
+    public void Health_pickup_heals_hides_and_returns_after_a_minute()
     {
         var bars = Bars();
         bars.HealthBar.fillAmount = 0.4f;
@@ -94,7 +94,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J12_sprint_sets_the_animation_and_drains_stamina()
+    public void Sprint_sets_the_animation_and_drains_stamina()
     {
         var bars = Bars();
         var sprint = With<sprinthandler>("SprintButton");
@@ -110,7 +110,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J18_damage_package_lowers_HP_plays_a_hit_and_destroys_at_zero()
+    public void Damage_package_lowers_HP_plays_a_hit_and_destroys_at_zero()
     {
         var target = Target("Enemy", new Vector3(1f, 0f, 2f));
         target.hitsound = new[] { new AudioClip() };

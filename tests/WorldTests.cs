@@ -29,7 +29,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J24_gunman_chases_fires_and_dies_on_the_second_call()
+    public void Gunman_chases_fires_and_dies_on_the_second_call()
     {
         var bars = Bars();
         bars.HealthBar.fillAmount = 0.5f;
@@ -90,7 +90,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J25_ranged_enemy_fires_near_walks_at_middle_range_and_idles_far()
+    public void Ranged_enemy_fires_near_walks_at_middle_range_and_idles_far()
     {
         var bars = Bars();
         bars.HealthBar.fillAmount = 0.5f;
@@ -130,7 +130,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J26_robot_chases_transforms_and_leaves_its_first_child()
+    public void Robot_chases_transforms_and_leaves_its_first_child()
     {
         Bars();
         var robot = Walker<EnemyRobotScript>("Robot", new Vector3(0f, 0f, 20f), 3f);
@@ -146,7 +146,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J27_enemy_wears_one_of_its_three_textures()
+    public void Enemy_wears_one_of_its_three_textures()
     {
         var skin = With<EnemyTextures>("Enemy");
         skin.mesh = With<SkinnedMeshRenderer>("Mesh");
@@ -156,7 +156,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J28_spawner_places_robots_and_during_destruction_police_cars()
+    public void Spawner_places_robots_and_during_destruction_police_cars()
     {
         var spawner = With<GettingSpawnPoints>("Spawner");
         spawner.gameObject.AddComponent<Animator>();
@@ -194,7 +194,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J29_traffic_stops_for_the_player_and_other_cars()
+    public void Traffic_stops_for_the_player_and_other_cars()
     {
         var car = With<SplineController>("Car", at: new Vector3(0f, 0f, -3f));
         car.Speed = 5f;
@@ -237,7 +237,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J30_punched_traffic_car_logs_the_hit_and_five_seconds_later()
+    public void Punched_traffic_car_logs_the_hit_and_five_seconds_later()
     {
         var car = With<PuchEffect>("TrafficCar");
         car.PunchEffectHandler();
@@ -249,7 +249,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J31_marker_shows_only_near_the_player()
+    public void Marker_shows_only_near_the_player()
     {
         var marker = With<DISTANCECALCULATION>("Marker", at: new Vector3(0f, 0f, 10f));
         marker.distance = 5f;
@@ -263,7 +263,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J32_J33_street_light_falls_and_a_seen_object_drops_its_box()
+    public void Street_light_falls_and_a_seen_object_drops_its_box()
     {
         var light = With<StreetLightsScript>("Light");
         light.gameObject.AddComponent<SphereCollider>();
@@ -280,7 +280,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J34_cutscene_flashes_blurs_slows_and_loads()
+    public void Cutscene_flashes_blurs_slows_and_loads()
     {
         var scene = With<CutSceneHandler>("CutScene");
         scene.loading = Make("Loading", active: false);
